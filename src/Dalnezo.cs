@@ -45,5 +45,22 @@ namespace Dalnezo
         {
             EBinaryTypes BinaryType();
         }
+
+        public enum ENumericTypes
+        {
+            ValueDecimal
+        }
+
+        public enum ECalendarTypes
+        {
+            DateTime,
+            Date,
+            Time
+        }
+
+        public enum EBinaryTypes
+        {
+            Base64
+        }
     }
 }
