@@ -58,7 +58,7 @@ namespace Dalnezo.Types
 			myValue = myValue.AddHours(newhour);
 			myValue = myValue.AddMinutes(newminute);
 			myValue = myValue.AddSeconds(newsecond);
-			myValue = myValue.AddMilliseconds(newpartsecond);
+			myValue = myValue.AddMilliseconds((int)(newpartsecond * 1000));
 
 			eTZ = ETZ.Missing;
 			offsetTZ = 0;

@@ -205,8 +205,7 @@ namespace Dalnezo.Types
 
 		public object Clone()
 		{
-			// Built from Value alone, so the copy is always non-empty and non-null.
-			return new SchemaDecimal(Value);
+			return new SchemaDecimal(this);
 		}
 
 		#endregion
