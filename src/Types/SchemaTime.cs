@@ -218,7 +218,7 @@ namespace Dalnezo.Types
 		/// </summary>
 		public override SchemaDate DateValue()
 		{
-			throw new TypesIncompatibleException(this, new SchemaDateTime());
+			throw new TypesIncompatibleException(this, new SchemaDate());
 		}
 
 		/// <summary>
