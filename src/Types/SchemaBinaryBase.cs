@@ -60,8 +60,8 @@ namespace Dalnezo.Types
 		{
 			if (newvalue == null)
 			{
+				// Null implies empty.
 				SetNull(true);
-				SetEmpty(true);
 			}
 			else if (newvalue.IsEmpty())
 			{
