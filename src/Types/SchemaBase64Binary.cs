@@ -29,7 +29,7 @@ namespace Dalnezo.Types
 
 		public override void Parse(String newvalue)
 		{
-			string sLineFeeded = "";
+			string sBase64 = "";
 			for (int i = 0; i < newvalue.Length; i++)
 			{
 				char c = newvalue[i];
@@ -37,15 +37,15 @@ namespace Dalnezo.Types
 				// Non-ASCII letters pass this check and make FromBase64String throw
 				// FormatException.
 				if (Char.IsLetterOrDigit(c) || c == '+' || c == '/')
-					sLineFeeded += c;
+					sBase64 += c;
 			}
 			// Pads to a multiple of 4, so 6 characters get two '='. A remainder of 1 cannot be
 			// valid and throws.
-			int l = sLineFeeded.Length % 4;
+			int l = sBase64.Length % 4;
 			for (; l != 0 && l < 4; l++)
-				sLineFeeded += "=";
+				sBase64 += "=";
 			myValue = Convert.FromBase64String(
-				sLineFeeded);
+				sBase64);
 			isEmpty = false;
 			isNull = false;
 		}
