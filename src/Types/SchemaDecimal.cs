@@ -47,7 +47,7 @@ namespace Dalnezo.Types
 
 		public SchemaDecimal(int newvalue)
 		{
-			myValue = (decimal)newvalue;
+			myValue = newvalue;
 			isEmpty = false;
 			isNull = false;
 		}
